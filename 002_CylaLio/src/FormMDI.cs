@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 using System.Xml.Serialization;
-using MineRia;
+using BLSoft;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
@@ -136,17 +136,17 @@ namespace CylaLio
 
         private void radMenuItemContact_Click(object sender, EventArgs e)
         {
-            MineRia.Utilities.StartProcessContactUs();
+            BLSoft.Utilities.StartProcessContactUs();
         }
 
         private void radMenuItemReportBug_Click(object sender, EventArgs e)
         {
-            MineRia.Utilities.StartProcessSupport();
+            BLSoft.Utilities.StartProcessSupport();
         }
 
         private void radMenuItemAbout_Click(object sender, EventArgs e)
         {
-            MineRia.Utilities.ShowAbout();
+            BLSoft.Utilities.ShowAbout();
         }
 
         private void radMenuItemExit_Click(object sender, EventArgs e)

@@ -6,7 +6,7 @@ using System.Diagnostics;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.IO;
-using MineRia;
+using BLSoft;
 using Telerik.WinControls.UI.Docking;
 using System.Threading;
 using System.ComponentModel;

@@ -13,7 +13,7 @@ namespace BelmeVex
 
             // This must run before any window is created, or it throws.
             Application.SetCompatibleTextRenderingDefault(false);
-            MineRia.SingleApplication.Run(new FormMDI());
+            BLSoft.SingleApplication.Run(new FormMDI());
         }
     }
 }
