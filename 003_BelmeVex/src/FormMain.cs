@@ -180,6 +180,7 @@ namespace BelmeVex
             this.textBoxMysqlDatabase.Text = this.MyInstance.DatabaseName;
             this.textBoxMysqlUserid.Text = this.MyInstance.MySQLUserid;
             this.textBoxMysqlPassword.Text = this.MyInstance.MySQLPassword;
+            this.browseSYVIVOFolder.Value = this.MyInstance.SYVIVOFolder;
 
             // The database check runs off the UI thread. Its completion handler sets the status
             // icons, the timer and the enabled state, and hides the loading panel.
@@ -204,6 +205,7 @@ namespace BelmeVex
                         value.Value.Hour,
                         5,
                         0);
+                    value = this.timeCheckTvListings.Value;
                 }
 
                 // The picker's time of day becomes the update interval that is saved, reported in
@@ -222,8 +224,8 @@ namespace BelmeVex
             this.HeartBeat(false, "Application Closed");
 
             // Globals.exit is false when a single instance form is closed, which
-            // FormMain_FormClosing treats as deleting it. In that case the instance is not added
-            // back to the global list.
+            // FormMain_FormClosing treats as deleting it. In that case the instance is taken out of
+            // the global list instead of being added back.
             if (Globals.exit)
             {
                 if (this.dbHelper != null)
@@ -235,6 +237,10 @@ namespace BelmeVex
                 // A new RSSinstance is built from the live one, and the enabled flag is copied in
                 // first so the saved state matches the UI.
                 Globals.instances.Add(new RSSinstance(this.MyInstance));
+            }
+            else
+            {
+                Globals.instances.Remove(this.MyInstance);
             }
         }
 
