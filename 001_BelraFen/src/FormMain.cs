@@ -17,7 +17,6 @@ using ReaderUtils;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
-using Telerik.WinControls.UI.Localization;
 
 namespace BelraFen
 {
@@ -692,7 +691,7 @@ namespace BelraFen
             // An enabled instance reads its feeds once at startup, without waiting for the
             // countdown.
             if ( this.MyInstance.Enabled)
-                this.bgWorkerDatafeed.RunWorkerAsync();
+                this.ReadStatsXmlFeeds();
 
             this.panelLoading.Visible = false;
         }
@@ -783,11 +782,11 @@ namespace BelraFen
             ScoreFeedInfo defaultFeedInfo = this.defaultFeedList.Feeds[this.drpDwnFeeds.SelectedIndex];
             if (defaultFeedInfo != null)
             {
+                this.MyInstance.ScoreFeedList.Feeds.Add(new ScoreFeedInfo(defaultFeedInfo));
                 this.radGridView1.Rows.Add(new object[] { true, 
                     defaultFeedInfo.FeedName, 
                     defaultFeedInfo.Description, 
                     defaultFeedInfo.Url });
-                this.MyInstance.ScoreFeedList.Feeds.Add(new ScoreFeedInfo(defaultFeedInfo));
             }
         }
 
