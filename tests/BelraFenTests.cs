@@ -448,6 +448,24 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TestDbConnectionKeepsAPausedReaderPaused()
+        {
+            ReaderInstance instance = Instance();
+            instance.InstanceName = "Paused";
+            FormMain form = Open(instance);
+            try
+            {
+                Assert.Equal(new[] { "Successful connection to database." }, Answer(() => Click(form, "buttonTestDBConnect")));
+                Assert.False(Field<System.Windows.Forms.Timer>(form, "timerDatafeed").Enabled);
+                Assert.False(Field<Button>(form, "buttonReadNow").Enabled);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         [Theory]
         [InlineData("nfl-scores", "nfl-score", "status='Pre-Game'", Regular, "7:05PM", "7:05PM")]
         [InlineData("nfl-scores", "nfl-score", "status='In-Progress' segment-number='2' minutes='12' seconds='7.9'", Regular, "12:07 2nd", "2nd")]

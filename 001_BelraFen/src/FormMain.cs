@@ -396,7 +396,7 @@ namespace BelraFen
                     this.MyInstance.MySQLUserid,
                     this.MyInstance.MySQLPassword);
                 this.pictureBoxDBStatus.Image = this.imageListStatus.Images[0];
-                if (this.enabled == true)
+                if (this.MyInstance.Enabled)
                 {
                     this.timerDatafeed.Start();
                     this.buttonReadNow.Enabled = true;
