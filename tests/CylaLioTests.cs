@@ -187,6 +187,8 @@ namespace Tests
                 {
                     Call(mdi, "radMenuItemReleaseNotes_Click", mdi, EventArgs.Empty);
                     Call(mdi, "radMenuItemCheckForUpdates_Click", mdi, EventArgs.Empty);
+                    // A second request while the check still runs is reported by that check.
+                    Call(mdi, "radMenuItemCheckForUpdates_Click", mdi, EventArgs.Empty);
                     Pump(() => this.messages.Count == 2);
                 }
                 Assert.Contains("Release notes are unavailable.", this.messages[0]);

@@ -216,13 +216,14 @@ namespace CylaLio
 
         /// <summary>
         /// The flag is set before the worker starts so its completed handler can read it.
-        /// BackgroundWorker throws if RunWorkerAsync is called while a previous check is still
-        /// running.
+        /// While a previous check is still running no new one starts; the running check reports
+        /// using the latest flag.
         /// </summary>
         private void DoCheckForUpdates(bool showUpToDateMessageBox = false)
         {
             ShowUpToDateMessageBox = showUpToDateMessageBox;
-            bgWorkerCheckForUpdates.RunWorkerAsync();
+            if (!bgWorkerCheckForUpdates.IsBusy)
+                bgWorkerCheckForUpdates.RunWorkerAsync();
         }
         private void radMenuItemCheckForUpdates_Click(object sender, EventArgs e)
         {

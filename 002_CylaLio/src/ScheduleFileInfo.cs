@@ -63,9 +63,12 @@ namespace CylaLio
 
         public void Update(string keyName, System.DateTime val)
         {
-            // Only changes existing keys; an unknown key is ignored, not added.
-            if (TimeStamp.ContainsKey(keyName))
-                TimeStamp[keyName] = val;
+            lock(TimeStampLock)
+            {
+                // Only changes existing keys; an unknown key is ignored, not added.
+                if (TimeStamp.ContainsKey(keyName))
+                    TimeStamp[keyName] = val;
+            }
         }
 
         public void Add(string keyName, System.DateTime lastUpdateTime)
