@@ -312,6 +312,17 @@ namespace Tests
             TestDb.Execute("DELETE FROM promo_syvivo_channel_map; DELETE FROM smc_preferences");
             Click(form, "buttonReadNow");
             Pump(() => status.Text.EndsWith("Run: No mapped SYVIVO channels found in Super Ticker."));
+
+            // A read that outlasted the interval leaves the countdown below zero: the next tick reads.
+            TestDb.Execute("INSERT INTO smc_preferences VALUES ('Super Ticker', 'SYVIVOSpotFileLocation', @p0)", Path.Combine(this.dir, "empty"));
+            form.GetType().GetProperty("clockSeconds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, -5);
+            Pump(() => status.Text.Contains("Could not find SYVIVO file"));
+
+            // The database is gone when the read starts.
+            form.GetType().GetField("dbHelper", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new ReaderUtils.MySqlDbHelper(TestDb.Server, TestDb.Port, TestDb.Database, TestDb.User, "wrong", "Run"));
+            Click(form, "buttonReadNow");
+            Pump(() => !status.Text.Contains("Reading"));
+            Assert.EndsWith("Run: Error: Could not connect to database.", status.Text);
         }
 
         [Fact]
@@ -333,6 +344,13 @@ namespace Tests
             Assert.True(Get<System.Windows.Forms.Timer>(form, "timerDatafeed").Enabled);
             Assert.Equal(3, play.ImageIndex);
             Assert.True(Beat("Reader Manually Disabled", beat) && Beat("Reader Manually Enabled", beat));
+
+            // Paused while a read runs: the read's end leaves the reader paused.
+            Click(form, "buttonReadNow");
+            play.PerformClick();
+            Pump(() => !Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerRSS").IsBusy);
+            Assert.False(Get<System.Windows.Forms.Timer>(form, "timerDatafeed").Enabled);
+            Assert.False(Get<RadButton>(form, "buttonReadNow").Enabled);
         }
 
         [Fact]

@@ -443,16 +443,17 @@ namespace BelmeVex
         private void ReadSchedules()
         {
             this.timerDatafeed.Stop();
-            this.m_errMsg = "Reading SYVIVO Promos ...";
-            this.textBoxStatus.Text = DateTime.Now.ToLongTimeString() + string.Format("  {0}", this.m_errMsg);
-            ErrorLog.Log(string.Format("{0}: {1}", this.MyInstance.InstanceName, this.m_errMsg));
-            // The success text is set before the worker runs. ProcessSYVIVOPromos overwrites it only
-            // on an error or when verbose logging is on. bgWorkerRSS_RunWorkerCompleted checks for
-            // this exact string, so change both together.
-            this.m_errMsg = "SYVIVO Promos Read Successfully.";
+            string readingMsg = "Reading SYVIVO Promos ...";
+            this.textBoxStatus.Text = DateTime.Now.ToLongTimeString() + string.Format("  {0}", readingMsg);
+            ErrorLog.Log(string.Format("{0}: {1}", this.MyInstance.InstanceName, readingMsg));
 
             if (!this.bgWorkerRSS.IsBusy)
             {
+                // The success text is set before the worker runs, and only then, so a running
+                // worker's message is left alone. ProcessSYVIVOPromos overwrites it only on an
+                // error or when verbose logging is on. bgWorkerRSS_RunWorkerCompleted checks for
+                // this exact string, so change both together.
+                this.m_errMsg = "SYVIVO Promos Read Successfully.";
                 this.bgWorkerRSS.RunWorkerAsync();
             }
             else
@@ -468,13 +469,14 @@ namespace BelmeVex
 
         private void timerRSS_Tick(object sender, EventArgs e)
         {
-            // The count never goes below zero, so a read starts at the tick that reaches zero.
+            // The count is not decremented below zero, so a read starts at the tick that reaches
+            // zero, or at the next tick when a long read left the count at zero or below.
             if (this.clockSeconds > 0)
             {
                 this.clockSeconds = this.clockSeconds - 1;
             }
 
-            if (this.clockSeconds == 0)
+            if (this.clockSeconds <= 0)
             {
                 // ReadSchedules stops the timer first, so a count held at zero does not start a
                 // read on every tick.
@@ -494,7 +496,7 @@ namespace BelmeVex
 
             this.clockSeconds = this.GetTimeToNextUpdateInSeconds();
 
-            if (this.dbOK)
+            if (this.dbOK && this.MyInstance.Enabled)
             {
                 this.timerDatafeed.Start();
                 this.buttonReadNow.Enabled = true;
@@ -897,6 +899,10 @@ namespace BelmeVex
                 // Each run opens its own connection and closes it after processing. Between runs
                 // no connection is held.
                 this.DBDisconnect();
+            }
+            else
+            {
+                this.m_errMsg = string.Format("{0}: Error: {1}", this.MyInstance.InstanceName, "Could not connect to database.");
             }
         }
 
