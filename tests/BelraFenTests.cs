@@ -350,7 +350,7 @@ namespace Tests
             HttpListener server = new HttpListener();
             server.Prefixes.Add(prefix);
             server.Start();
-            int gets = 0;
+            int gets = 0, heads = 0;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 while (server.IsListening)
@@ -363,13 +363,17 @@ namespace Tests
                             Interlocked.Increment(ref gets);
                             context.Response.OutputStream.Write(nhl, 0, nhl.Length);
                         }
-                        else if (DateTime.Parse(context.Request.Headers["If-Modified-Since"] ?? "2000-01-01").Year >= 2030)
-                        {
-                            context.Response.StatusCode = 304;
-                        }
                         else
                         {
-                            context.Response.AddHeader("StatsLastWriteTimeUtc", "2030-01-01T00:00:00Z");
+                            Interlocked.Increment(ref heads);
+                            if (DateTime.Parse(context.Request.Headers["If-Modified-Since"] ?? "2000-01-01").Year >= 2030)
+                            {
+                                context.Response.StatusCode = 304;
+                            }
+                            else
+                            {
+                                context.Response.AddHeader("StatsLastWriteTimeUtc", "2030-01-01T00:00:00Z");
+                            }
                         }
                         context.Response.Close();
                     }
@@ -385,6 +389,7 @@ namespace Tests
             instance.ScoreFeedList.Feeds.Add(new ScoreFeedInfo(true, "NFL", "", local));
             instance.ScoreFeedList.Feeds.Add(new ScoreFeedInfo(true, "NHL", "", prefix + "feed?file=nhl.xml"));
             instance.ScoreFeedList.Feeds.Add(new ScoreFeedInfo(false, "Broken", "", Path.Combine(dir, "missing.xml")));
+            instance.ScoreFeedList.Feeds.Add(new ScoreFeedInfo(true, "Plain", "", prefix + "plain.xml"));
             Globals.SaveXmlFiles = true;
             Globals.SaveXmlFilePath = dir;
             FormMain form = null;
@@ -394,20 +399,28 @@ namespace Tests
                 form = Open(instance);
                 Assert.Equal(new[] { "Final", "Final" }, new[] { Column("status", "NFL"), Column("status", "NHL") });
                 Assert.Single(Directory.GetFiles(Path.Combine(dir, "nhl")));
+                // An http feed with no file parameter is saved under its own name.
+                Assert.Single(Directory.GetFiles(Path.Combine(dir, "plain")));
+                TextBox status = Field<TextBox>(form, "textBoxStatus");
+                Assert.EndsWith("Feeds read successfully.", status.Text);
 
                 // A local path is read on every pass, the unchanged http feed is not fetched again.
                 TestDb.Execute("DELETE FROM score WHERE datafeed_id = 900");
                 Scores("nfl-scores", "nfl-score", "status='Final' segment-number='4'", second: 5).Save(local);
                 Click(form, "buttonReadNow");
                 Pump(() => Idle(form));
-                TextBox status = Field<TextBox>(form, "textBoxStatus");
                 Assert.EndsWith("Feeds read successfully.", status.Text);
                 Assert.Equal("Feeds read successfully.", LastHeartbeat());
                 Assert.Equal(new object[] { "Final", null }, new[] { Column("status", "NFL"), Column("status", "NHL") });
-                Assert.Equal(1, gets);
+                Assert.Equal(2, gets);
 
+                // A feed added while the pass waits on the http feed leaves the pass going on.
                 instance.ScoreFeedList.Feeds[2].Enabled = true;
+                int checks = heads;
                 Click(form, "buttonReadNow");
+                Pump(() => heads > checks);
+                Field<ComboBox>(form, "drpDwnFeeds").SelectedIndex = 0;
+                Click(form, "btnAdd");
                 Pump(() => Idle(form));
                 Assert.Contains("Error Loading XML File: '" + Path.Combine(dir, "missing.xml") + "'", status.Text);
                 Assert.StartsWith("Read: Error Loading XML File", LastHeartbeat());
@@ -441,6 +454,12 @@ namespace Tests
                 Click(form, "radButtonPlayPause");
                 Assert.Equal(new object[] { true, 3, true, true }, state());
                 Assert.Equal("Reader Manually Enabled", LastHeartbeat());
+
+                // Paused while a pass runs: its end leaves the reader paused.
+                Click(form, "buttonReadNow");
+                Click(form, "radButtonPlayPause");
+                Pump(() => Idle(form));
+                Assert.Equal(new object[] { false, 0, false, false }, state());
             }
             finally
             {

@@ -385,8 +385,9 @@ namespace BelraFen
 
             if (ok)
             {
-                int port = 3306;
-                int.TryParse(this.MyInstance.MySQLPort, out port);
+                int port;
+                if (!int.TryParse(this.MyInstance.MySQLPort, out port))
+                    port = 3306;
                 // Heartbeats go to the database only while it is reachable. Otherwise a default
                 // AgentStatus is used.
                 this.agentStatus = new AgentStatus(
@@ -460,18 +461,19 @@ namespace BelraFen
             this.timerDatafeed.Stop();
             this.buttonReadNow.Enabled = false;
 
-            this.m_errMsg = "Reading Stats XML Feeds.";
-            this.textBoxStatus.Text = string.Format("{0}  {1}", DateTime.Now.ToLongTimeString(), this.m_errMsg);
+            string readingMsg = "Reading Stats XML Feeds.";
+            this.textBoxStatus.Text = string.Format("{0}  {1}", DateTime.Now.ToLongTimeString(), readingMsg);
            
-            BLSoft.ErrorLog.Log(string.Format("{0}: {1}", this.MyInstance.InstanceName, this.m_errMsg));
+            BLSoft.ErrorLog.Log(string.Format("{0}: {1}", this.MyInstance.InstanceName, readingMsg));
             
-            // Set before the worker starts. DoWork overwrites it only when a feed fails, and the
-            // completion handler treats only this exact text as success, so both copies of the
-            // string must stay identical.
-            this.m_errMsg = "Feeds read successfully.";
-           
+            // Set before the worker starts, and only then, so a running pass keeps its message.
+            // DoWork overwrites it only when a feed fails, and the completion handler treats only
+            // this exact text as success, so both copies of the string must stay identical.
             if (!this.bgWorkerDatafeed.IsBusy)
+            {
+                this.m_errMsg = "Feeds read successfully.";
                 this.bgWorkerDatafeed.RunWorkerAsync();
+            }
             else
                 this.bgWorkerRSS_RunWorkerCompleted(null, null);
         }
@@ -507,7 +509,7 @@ namespace BelraFen
             // Reports the minutes until the next pass, for example 301 s / 60 = 5.
             this.agentStatus.HeartBeat(ok, this.m_errMsg, this.clockSeconds / 60);
 
-            if (this.dbOK)
+            if (this.dbOK && this.MyInstance.Enabled)
             {
                 this.timerDatafeed.Start();
                 this.buttonReadNow.Enabled = true;
@@ -557,6 +559,8 @@ namespace BelraFen
                 {
                     throw;
                 }
+                if (response != null)
+                    response.Close();
                 modified = false;
             }
 
@@ -578,7 +582,8 @@ namespace BelraFen
                 DatabaseAccessor db = new DatabaseAccessor(this.MyInstance);
                 if (db != null)
                 {
-                    foreach (ScoreFeedInfo info in this.MyInstance.ScoreFeedList.Feeds)
+                    // A copy is walked, so the grid may add or remove feeds during the pass.
+                    foreach (ScoreFeedInfo info in this.MyInstance.ScoreFeedList.Feeds.ToList())
                     {
                         if (info.Enabled)
                         {
@@ -608,12 +613,14 @@ namespace BelraFen
                                     {                                    
                                         if ( !isLocalPath && Globals.SaveXmlFiles )
                                         {
-                                            // The "file" query parameter sets both the folder and
-                                            // the extension. For example, "?file=scores.xml" saves
-                                            // to SaveXmlFilePath\scores\<LastModified stamp>.xml.
+                                            // The "file" query parameter, or else the URL's own file
+                                            // name, sets both the folder and the extension. For
+                                            // example, "?file=scores.xml" saves to
+                                            // SaveXmlFilePath\scores\<LastModified stamp>.xml.
                                             string urlQuery = new Uri(url).Query;
                                             string fileName = 
-                                                System.Web.HttpUtility.ParseQueryString(urlQuery).Get("file");
+                                                System.Web.HttpUtility.ParseQueryString(urlQuery).Get("file")
+                                                ?? System.IO.Path.GetFileName(new Uri(url).AbsolutePath);
                                             var path = System.IO.Path.Combine(Globals.SaveXmlFilePath,
                                                 System.IO.Path.GetFileNameWithoutExtension(fileName));
                                             if ( !System.IO.Directory.Exists(path))

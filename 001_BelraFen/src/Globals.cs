@@ -103,22 +103,24 @@ namespace BelraFen
             // Only the file name is used for the lookup. For example, with an assembly named A,
             // "C:\x\Data\DefaultFeeds.xml" becomes "A.Resources.DefaultFeeds.xml".
             string resourceName = assembly.GetName().Name + ".Resources." + Path.GetFileName(filename);
-            Stream resourceStream = assembly.GetManifestResourceStream(resourceName);
-            if (resourceStream != null)
+            using (Stream resourceStream = assembly.GetManifestResourceStream(resourceName))
             {
-                result = XmlHelper.DeserializeFromStream<T>(resourceStream);
-                // This returns default(T) if the resource is missing or deserializes to null, and
-                // then nothing is written to disk.
-                if (result != null)
+                if (resourceStream != null)
                 {
-                    // create the output folder if missing
-                    string outputDir = Path.GetDirectoryName(filename);
-                    if (!Directory.Exists(outputDir))
+                    result = XmlHelper.DeserializeFromStream<T>(resourceStream);
+                    // This returns default(T) if the resource is missing or deserializes to null, and
+                    // then nothing is written to disk.
+                    if (result != null)
                     {
-                        Directory.CreateDirectory(outputDir);
-                    }
+                        // create the output folder if missing
+                        string outputDir = Path.GetDirectoryName(filename);
+                        if (!Directory.Exists(outputDir))
+                        {
+                            Directory.CreateDirectory(outputDir);
+                        }
 
-                    XmlHelper.Serialize(result, filename, true);
+                        XmlHelper.Serialize(result, filename, true);
+                    }
                 }
             }
             return result;

@@ -872,11 +872,12 @@ namespace BelraFen
 								}
 							}
 
-							// A clock at 0:00 shows end-of-period text. An empty clock, from
-							// missing or unparsable parts, keeps the raw "In-Progress" status.
+							// A clock at 0:00 shows the Halftime text after the 2nd period and
+							// end-of-period text after the others. An empty clock, from missing or
+							// unparsable parts, keeps the raw "In-Progress" status.
 							if (game.gameclock == "0:00")
 							{
-								if (game.status == "Half")
+								if (segment == 2)
 								{
 									game.status = dictFormatStatus["Halftime"].formatLong;
 									game.statusShort = dictFormatStatus["Halftime"].formatShort;
@@ -1223,7 +1224,7 @@ namespace BelraFen
 
 							if (game.gameclock == "0:00")
 							{
-								if (game.status == "Half")
+								if (segment == segmentOffset / 2)
 								{
 									game.status = dictFormatStatus["Halftime"].formatLong;
 									game.statusShort = dictFormatStatus["Halftime"].formatShort;
