@@ -14,7 +14,7 @@ CREATE TABLE IF NOT EXISTS heartbeat (
   BeatTime DATETIME NOT NULL
 );
 
--- SYVIVO Promo Reader (003_BelmeVex): where the day's SYVIVO file lies, the promos it enhances,
+-- SYVIVO Promo Reader (BelmeVex): where the day's SYVIVO file lies, the promos it enhances,
 -- their topics, their channel links and the SYVIVO stations mapped to channels.
 CREATE TABLE IF NOT EXISTS smc_preferences (
   GroupName VARCHAR(64) NOT NULL,
@@ -50,7 +50,7 @@ CREATE TABLE IF NOT EXISTS promo_syvivo_channel_map (
   ChannelID INT UNSIGNED NOT NULL
 );
 
--- The stats feed reader (001_BelraFen): one row per league and feed game id, written by its
+-- The stats feed reader (BelraFen): one row per league and feed game id, written by its
 -- DatabaseAccessor (games and odds); rows whose expires has passed are deleted by the reader.
 CREATE TABLE IF NOT EXISTS score (
     league VARCHAR(16) NOT NULL,
