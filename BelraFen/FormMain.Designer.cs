@@ -40,7 +40,7 @@ namespace BelraFen
             this.textBoxMysqlServer = new System.Windows.Forms.TextBox();
             this.radGroupBox5 = new Telerik.WinControls.UI.RadGroupBox();
             this.label12 = new System.Windows.Forms.Label();
-            this.timeCheckTvListings = new Telerik.WinControls.UI.RadDateTimePicker();
+            this.timeUpdateInterval = new Telerik.WinControls.UI.RadDateTimePicker();
             this.label15 = new System.Windows.Forms.Label();
             this.radGroupBox6 = new Telerik.WinControls.UI.RadGroupBox();
             this.timeExpiry = new Telerik.WinControls.UI.RadDateTimePicker();
@@ -117,12 +117,12 @@ namespace BelraFen
             // timerDatafeed
             // 
             this.timerDatafeed.Interval = 1000;
-            this.timerDatafeed.Tick += new System.EventHandler(this.timerRSS_Tick);
+            this.timerDatafeed.Tick += new System.EventHandler(this.timerDatafeed_Tick);
             // 
             // bgWorkerDatafeed
             // 
-            this.bgWorkerDatafeed.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgWorkerRSS_DoWork);
-            this.bgWorkerDatafeed.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgWorkerRSS_RunWorkerCompleted);
+            this.bgWorkerDatafeed.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgWorkerDatafeed_DoWork);
+            this.bgWorkerDatafeed.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgWorkerDatafeed_RunWorkerCompleted);
             // 
             // bgWorkerLoading
             // 
@@ -145,7 +145,7 @@ namespace BelraFen
             this.panelLoading.Name = "panelLoading";
             this.panelLoading.Size = new System.Drawing.Size(552, 523);
             this.panelLoading.TabIndex = 1;
-            this.panelLoading.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
+            this.panelLoading.Paint += new System.Windows.Forms.PaintEventHandler(this.panelLoading_Paint);
             // 
             // pageSetup
             // 
@@ -157,7 +157,7 @@ namespace BelraFen
             this.pageSetup.Name = "pageSetup";
             this.pageSetup.Size = new System.Drawing.Size(531, 475);
             this.pageSetup.Text = "Setup";
-            this.pageSetup.Click += new System.EventHandler(this.tabPageSetup_Click);
+            this.pageSetup.Click += new System.EventHandler(this.pageSetup_Click);
             // 
             // radGroupBox3
             // 
@@ -198,7 +198,7 @@ namespace BelraFen
             // radGroupBox5
             // 
             this.radGroupBox5.Controls.Add(this.label15);
-            this.radGroupBox5.Controls.Add(this.timeCheckTvListings);
+            this.radGroupBox5.Controls.Add(this.timeUpdateInterval);
             this.radGroupBox5.Controls.Add(this.label12);
             this.radGroupBox5.HeaderText = "Update Interval";
             this.radGroupBox5.Location = new System.Drawing.Point(3, 197);
@@ -216,17 +216,17 @@ namespace BelraFen
             this.label12.TabIndex = 0;
             this.label12.Text = "Read feeds every:";
             // 
-            // timeCheckTvListings
+            // timeUpdateInterval
             // 
-            this.timeCheckTvListings.CustomFormat = "H:mm:ss";
-            this.timeCheckTvListings.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.timeCheckTvListings.Location = new System.Drawing.Point(110, 21);
-            this.timeCheckTvListings.Name = "timeCheckTvListings";
-            this.timeCheckTvListings.ShowUpDown = true;
-            this.timeCheckTvListings.Size = new System.Drawing.Size(100, 20);
-            this.timeCheckTvListings.TabIndex = 1;
-            this.timeCheckTvListings.Value = new System.DateTime(2000, 1, 1, 0, 1, 0, 0);
-            this.timeCheckTvListings.ValueChanged += new System.EventHandler(this.timeCheckTvListings_ValueChanged);
+            this.timeUpdateInterval.CustomFormat = "H:mm:ss";
+            this.timeUpdateInterval.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.timeUpdateInterval.Location = new System.Drawing.Point(110, 21);
+            this.timeUpdateInterval.Name = "timeUpdateInterval";
+            this.timeUpdateInterval.ShowUpDown = true;
+            this.timeUpdateInterval.Size = new System.Drawing.Size(100, 20);
+            this.timeUpdateInterval.TabIndex = 1;
+            this.timeUpdateInterval.Value = new System.DateTime(2000, 1, 1, 0, 1, 0, 0);
+            this.timeUpdateInterval.ValueChanged += new System.EventHandler(this.timeUpdateInterval_ValueChanged);
             // 
             // label15
             // 
@@ -626,7 +626,7 @@ namespace BelraFen
         private System.Windows.Forms.TextBox textBoxMysqlServer;
         private Telerik.WinControls.UI.RadGroupBox radGroupBox5;
         private System.Windows.Forms.Label label12;
-        private Telerik.WinControls.UI.RadDateTimePicker timeCheckTvListings;
+        private Telerik.WinControls.UI.RadDateTimePicker timeUpdateInterval;
         private System.Windows.Forms.Label label15;
         private Telerik.WinControls.UI.RadGroupBox radGroupBox6;
         private Telerik.WinControls.UI.RadDateTimePicker timeExpiry;

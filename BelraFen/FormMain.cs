@@ -127,7 +127,7 @@ namespace BelraFen
             this.panelLoading.Size = new Size(552, 523);
 
             // The picker shows the update interval as a time of day on today's date.
-            this.timeCheckTvListings.Value = new System.DateTime(
+            this.timeUpdateInterval.Value = new System.DateTime(
                 System.DateTime.Now.Year,
                 System.DateTime.Now.Month,
                 System.DateTime.Now.Day,
@@ -211,16 +211,16 @@ namespace BelraFen
             }
         }
 
-        private void timeCheckTvListings_ValueChanged(object sender, EventArgs e)
+        private void timeUpdateInterval_ValueChanged(object sender, EventArgs e)
         {
             if (this.ignoreTimeChange)
                 return;
 
-            // Assigning timeCheckTvListings.Value below raises ValueChanged again. The flag makes
+            // Assigning timeUpdateInterval.Value below raises ValueChanged again. The flag makes
             // that nested call return at once.
             this.ignoreTimeChange = true;
 
-            DateTime v = this.timeCheckTvListings.Value;
+            DateTime v = this.timeUpdateInterval.Value;
             // The interval has a floor of one minute. Anything under 0:01 becomes 0:01:00, so the
             // countdown never lands on zero on every tick.
             if (v.Hour == 0 && v.Minute < 1)
@@ -233,7 +233,7 @@ namespace BelraFen
                     v.Hour,
                     1,
                     0);
-                this.timeCheckTvListings.Value = v;
+                this.timeUpdateInterval.Value = v;
             }
             this.MyInstance.UpdateInterval = new System.TimeSpan(v.Hour, v.Minute, v.Second);
 
@@ -309,9 +309,9 @@ namespace BelraFen
         {
             return this.MyInstance;
         }
-        public void Settings(ReaderInstance rssInstance)
+        public void Settings(ReaderInstance readerInstance)
         {
-            this.MyInstance = rssInstance;           
+            this.MyInstance = readerInstance;           
         }
         public string instance
         {
@@ -475,10 +475,10 @@ namespace BelraFen
                 this.bgWorkerDatafeed.RunWorkerAsync();
             }
             else
-                this.bgWorkerRSS_RunWorkerCompleted(null, null);
+                this.bgWorkerDatafeed_RunWorkerCompleted(null, null);
         }
 
-        private void timerRSS_Tick(object sender, EventArgs e)
+        private void timerDatafeed_Tick(object sender, EventArgs e)
         {
             // Counts down once per tick and starts a read when the count reaches zero. The count
             // never goes below zero here.
@@ -492,7 +492,7 @@ namespace BelraFen
             }
         }
 
-        private void bgWorkerRSS_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        private void bgWorkerDatafeed_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             this.textBoxStatus.Text = string.Format("{0}  {1}", DateTime.Now.ToLongTimeString(), this.m_errMsg);
            
@@ -528,7 +528,6 @@ namespace BelraFen
             bool modified = false;
             try
             {
-                bool responsFlag = false;
                 var request = (HttpWebRequest)WebRequest.Create(new Uri(url));
                 if (request != null)
                 {
@@ -544,9 +543,8 @@ namespace BelraFen
                         }
                         response.Close();
                     }
-                    responsFlag = true;
+                    modified = true;
                 }
-                modified = responsFlag;
             }
             catch (WebException exc)
             {
@@ -575,7 +573,7 @@ namespace BelraFen
         /// Runs on a worker thread over the same feed list the grid edits. One feed's failure is
         /// caught per feed, so the remaining feeds are still read.
         /// </summary>
-        private void bgWorkerRSS_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void bgWorkerDatafeed_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             try
             {
@@ -713,7 +711,7 @@ namespace BelraFen
         private int GetTimeToNextUpdateInSeconds()
         {
             int timeSeconds = 0;
-            DateTime? v = this.timeCheckTvListings.Value;
+            DateTime? v = this.timeUpdateInterval.Value;
             if ( v != null)
             {
                 DateTime timeNow = new DateTime(
@@ -724,11 +722,10 @@ namespace BelraFen
                     v.Value.Minute,
                     v.Value.Second);
 
-                System.TimeSpan t = new TimeSpan();
                 timeNow = timeNow.Add(new System.TimeSpan(
                     this.lastCheckTime.Hour, this.lastCheckTime.Minute, this.lastCheckTime.Second));
 
-                t = timeNow - System.DateTime.Now;
+                System.TimeSpan t = timeNow - System.DateTime.Now;
                 timeSeconds = (int)t.TotalSeconds + 1;
             }
             return timeSeconds;
@@ -750,7 +747,7 @@ namespace BelraFen
             }
         }
 
-        private void tabPageSetup_Click(object sender, EventArgs e)
+        private void pageSetup_Click(object sender, EventArgs e)
         {
 
         }
@@ -760,7 +757,7 @@ namespace BelraFen
 
         }
 
-        private void panel1_Paint(object sender, PaintEventArgs e)
+        private void panelLoading_Paint(object sender, PaintEventArgs e)
         {
 
         }

@@ -268,7 +268,7 @@ namespace Tests
                 Assert.Equal(new[] { new TimeSpan(6, 30, 0), new TimeSpan(4, 15, 0) }, new[] { instance.OnAirTime.TimeOfDay, instance.ExpiryTime.TimeOfDay });
 
                 // The update interval has a floor of one minute, and the countdown restarts from it.
-                Field<DateTimePicker>(form, "timeCheckTvListings").Value = new DateTime(2030, 1, 1, 0, 0, 20);
+                Field<DateTimePicker>(form, "timeUpdateInterval").Value = new DateTime(2030, 1, 1, 0, 0, 20);
                 Assert.Equal(TimeSpan.FromMinutes(1), instance.UpdateInterval);
                 Assert.StartsWith("0:01:0", Field<TextBox>(form, "textBoxClock").Text);
 
