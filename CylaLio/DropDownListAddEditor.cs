@@ -19,7 +19,7 @@ namespace CylaLio
             public object Value { get; set; }
             public bool ValueAdded { get; set; }
         }
-        protected InputValueNotFoundArgs e;
+        protected InputValueNotFoundArgs inputValueNotFoundArgs;
 
         public delegate void InputValueNotFoundHandler(object sender, InputValueNotFoundArgs e);
         public event InputValueNotFoundHandler InputValueNotFound;
@@ -29,18 +29,18 @@ namespace CylaLio
         /// </summary>
         protected void OnCellEndEdit(object sender, GridViewCellEventArgs e)
         {
-            if (this.e != null)
+            if (this.inputValueNotFoundArgs != null)
             {
                 // Writes only when editing ends in the same cell that was recorded; otherwise the
                 // value is dropped.
                 if (cell == (sender as GridViewEditManager).GridViewElement.CurrentCell)
                 {
-                    if (this.e.ValueAdded)
-                        e.Row.Cells[e.ColumnIndex].Value = this.e.Value;
+                    if (this.inputValueNotFoundArgs.ValueAdded)
+                        e.Row.Cells[e.ColumnIndex].Value = this.inputValueNotFoundArgs.Value;
                 }
                 
                 // Cleared in either case so a value never carries over to a later edit.
-                this.e = null;
+                this.inputValueNotFoundArgs = null;
             }
         }
     }

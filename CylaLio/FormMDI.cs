@@ -62,8 +62,7 @@ namespace CylaLio
             this.activeVersionInfo = VersionInfo.Parse(Application.ProductVersion);
             ErrorLog.Log(string.Format("Application Launched - Version {0}", this.activeVersionInfo.ToString()));
 
-            var shortcut = new RadShortcut(Keys.Control, Keys.N);
-            radMenuItemNewInstance.Shortcuts.Add(shortcut);
+            radMenuItemNewInstance.Shortcuts.Add(new RadShortcut(Keys.Control, Keys.N));
 
             bgWorkerLoading.RunWorkerAsync();
         }
@@ -373,10 +372,10 @@ namespace CylaLio
                 try
                 {
 
-                    var dirs = Directory.EnumerateFiles(Path.Combine(Utilities.BaseCommonAppPath(), inst.InstanceName), "SYVIVOScheduleFileInfo.xml", SearchOption.AllDirectories);
-                    foreach (var dir in dirs)
+                    var files = Directory.EnumerateFiles(Path.Combine(Utilities.BaseCommonAppPath(), inst.InstanceName), "SYVIVOScheduleFileInfo.xml", SearchOption.AllDirectories);
+                    foreach (var file in files)
                     {
-                        File.Delete(dir);
+                        File.Delete(file);
                     }
 
                 }

@@ -76,9 +76,9 @@ namespace CylaLio
                 if (filenameDateTime != null && filenameDateTime.Success)
                 {
                     // Removing the t leaves fourteen digits that fit yyyyMMddHHmmss.
-                    var fileNameString = filenameDateTime.Value.Replace("t", string.Empty);
+                    var versionDigits = filenameDateTime.Value.Replace("t", string.Empty);
                     var lTime = DateTime.MinValue;
-                    if (DateTime.TryParseExact(fileNameString, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out lTime))
+                    if (DateTime.TryParseExact(versionDigits, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out lTime))
                     {
                         dt = lTime;
                     }
