@@ -320,8 +320,7 @@ namespace BelmeVex
                 // The suggested name is one past the current count, so with two instances open it
                 // is "Instance3".
                 forminstancename.InstanceName = string.Format("Instance{0}", Globals.instances.Count + 1);
-                System.Windows.Forms.DialogResult result = forminstancename.ShowDialog();
-                if (result == System.Windows.Forms.DialogResult.OK)
+                if (forminstancename.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     AddNewInstance(forminstancename.InstanceName);
                 }
@@ -403,8 +402,7 @@ namespace BelmeVex
                 {
                     // Names act as keys. A name already in the list is skipped, so a name repeated
                     // in the file opens once.
-                    RSSinstance temp = Globals.instances.Find(x => x.InstanceName == instance.InstanceName);
-                    if (temp == null)
+                    if (Globals.instances.Find(x => x.InstanceName == instance.InstanceName) == null)
                     {
                         FormMain newFrm = new FormMain(instance);
                         if (newFrm != null)
@@ -548,7 +546,7 @@ namespace BelmeVex
             FormPreferences frm = new FormPreferences();
             if (frm != null)
             {
-                DialogResult result = frm.ShowDialog();
+                frm.ShowDialog();
             }
         }
 

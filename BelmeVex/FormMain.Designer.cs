@@ -25,7 +25,7 @@ namespace BelmeVex
             this.radGroupBox5 = new Telerik.WinControls.UI.RadGroupBox();
             this.browseSYVIVOFolder = new Telerik.WinControls.UI.RadBrowseEditor();
             this.radLabel2 = new Telerik.WinControls.UI.RadLabel();
-            this.timeCheckTvListings = new Telerik.WinControls.UI.RadDateTimePicker();
+            this.timeUpdateInterval = new Telerik.WinControls.UI.RadDateTimePicker();
             this.radLabel4 = new Telerik.WinControls.UI.RadLabel();
             this.radGroupBox3 = new Telerik.WinControls.UI.RadGroupBox();
             this.radButtonGetDBInfo = new Telerik.WinControls.UI.RadButton();
@@ -46,7 +46,7 @@ namespace BelmeVex
             this.panelLoading = new System.Windows.Forms.Panel();
             this.pictureBoxLoading = new System.Windows.Forms.PictureBox();
             this.timerDatafeed = new System.Windows.Forms.Timer(this.components);
-            this.bgWorkerRSS = new System.ComponentModel.BackgroundWorker();
+            this.bgWorkerDatafeed = new System.ComponentModel.BackgroundWorker();
             this.bgWorkerLoading = new System.ComponentModel.BackgroundWorker();
             ((System.ComponentModel.ISupportInitialize)(this.tabControl)).BeginInit();
             this.tabControl.SuspendLayout();
@@ -62,7 +62,7 @@ namespace BelmeVex
             this.radGroupBox5.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.browseSYVIVOFolder)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel2)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.timeCheckTvListings)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timeUpdateInterval)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel4)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.radGroupBox3)).BeginInit();
             this.radGroupBox3.SuspendLayout();
@@ -197,7 +197,7 @@ namespace BelmeVex
             // 
             this.radGroupBox5.Controls.Add(this.browseSYVIVOFolder);
             this.radGroupBox5.Controls.Add(this.radLabel2);
-            this.radGroupBox5.Controls.Add(this.timeCheckTvListings);
+            this.radGroupBox5.Controls.Add(this.timeUpdateInterval);
             this.radGroupBox5.Controls.Add(this.radLabel4);
             this.radGroupBox5.HeaderText = "SYVIVO";
             this.radGroupBox5.Location = new System.Drawing.Point(8, 272);
@@ -224,16 +224,16 @@ namespace BelmeVex
             this.radLabel2.TabIndex = 0;
             this.radLabel2.Text = "SYVIVO Folder:";
             // 
-            // timeCheckTvListings
+            // timeUpdateInterval
             // 
-            this.timeCheckTvListings.CustomFormat = "HH:mm:ss";
-            this.timeCheckTvListings.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.timeCheckTvListings.Location = new System.Drawing.Point(110, 54);
-            this.timeCheckTvListings.Name = "timeCheckTvListings";
-            this.timeCheckTvListings.ShowUpDown = true;
-            this.timeCheckTvListings.Size = new System.Drawing.Size(90, 20);
-            this.timeCheckTvListings.TabIndex = 3;
-            this.timeCheckTvListings.ValueChanged += new System.EventHandler(this.timeCheckTvListings_ValueChanged);
+            this.timeUpdateInterval.CustomFormat = "HH:mm:ss";
+            this.timeUpdateInterval.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.timeUpdateInterval.Location = new System.Drawing.Point(110, 54);
+            this.timeUpdateInterval.Name = "timeUpdateInterval";
+            this.timeUpdateInterval.ShowUpDown = true;
+            this.timeUpdateInterval.Size = new System.Drawing.Size(90, 20);
+            this.timeUpdateInterval.TabIndex = 3;
+            this.timeUpdateInterval.ValueChanged += new System.EventHandler(this.timeUpdateInterval_ValueChanged);
             // 
             // radLabel4
             // 
@@ -412,12 +412,12 @@ namespace BelmeVex
             // timerDatafeed
             // 
             this.timerDatafeed.Interval = 1000;
-            this.timerDatafeed.Tick += new System.EventHandler(this.timerRSS_Tick);
+            this.timerDatafeed.Tick += new System.EventHandler(this.timerDatafeed_Tick);
             // 
-            // bgWorkerRSS
+            // bgWorkerDatafeed
             // 
-            this.bgWorkerRSS.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgWorkerRSS_DoWork);
-            this.bgWorkerRSS.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgWorkerRSS_RunWorkerCompleted);
+            this.bgWorkerDatafeed.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgWorkerDatafeed_DoWork);
+            this.bgWorkerDatafeed.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgWorkerDatafeed_RunWorkerCompleted);
             // 
             // bgWorkerLoading
             // 
@@ -457,7 +457,7 @@ namespace BelmeVex
             this.radGroupBox5.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.browseSYVIVOFolder)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel2)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.timeCheckTvListings)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timeUpdateInterval)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radLabel4)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.radGroupBox3)).EndInit();
             this.radGroupBox3.ResumeLayout(false);

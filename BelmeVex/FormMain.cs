@@ -56,7 +56,7 @@ namespace BelmeVex
         private System.Windows.Forms.Timer timerDatafeed;
         private TextBox textBoxStatus;
         private TextBox textBoxClock;
-        private BackgroundWorker bgWorkerRSS;
+        private BackgroundWorker bgWorkerDatafeed;
         private BackgroundWorker bgWorkerLoading;
         private Panel panelLoading;
         private PictureBox pictureBoxLoading;
@@ -76,7 +76,7 @@ namespace BelmeVex
         private RadGroupBox radGroupBox4;
         private Label label1;
         private RadGroupBox radGroupBox5;
-        private RadDateTimePicker timeCheckTvListings;
+        private RadDateTimePicker timeUpdateInterval;
         private RadLabel radLabel4;
         private RadLabel radLabel2;
         private RadTextBox txtInstanceName;
@@ -162,7 +162,7 @@ namespace BelmeVex
 
             // The picker must hold the saved interval before the countdown is computed, because
             // GetTimeToNextUpdateInSeconds reads the picker.
-            this.timeCheckTvListings.Value = new DateTime(
+            this.timeUpdateInterval.Value = new DateTime(
                 DateTime.Now.Year,
                 DateTime.Now.Month,
                 DateTime.Now.Day,
@@ -187,9 +187,9 @@ namespace BelmeVex
             this.bgWorkerLoading.RunWorkerAsync();
         }
 
-        private void timeCheckTvListings_ValueChanged(object sender, EventArgs e)
+        private void timeUpdateInterval_ValueChanged(object sender, EventArgs e)
         {
-            DateTime? value = this.timeCheckTvListings.Value;
+            DateTime? value = this.timeUpdateInterval.Value;
 
             if (value != null)
             {
@@ -198,14 +198,14 @@ namespace BelmeVex
                 // longer meets the guard.
                 if (value.Value.Hour == 0 && value.Value.Minute < 5)
                 {
-                    this.timeCheckTvListings.Value = new DateTime(
+                    this.timeUpdateInterval.Value = new DateTime(
                         DateTime.Now.Year,
                         DateTime.Now.Month,
                         DateTime.Now.Day,
                         value.Value.Hour,
                         5,
                         0);
-                    value = this.timeCheckTvListings.Value;
+                    value = this.timeUpdateInterval.Value;
                 }
 
                 // The picker's time of day becomes the update interval that is saved, reported in
@@ -396,7 +396,7 @@ namespace BelmeVex
         {
             // Testing is refused while a read runs, because DBInit replaces the dbHelper that the
             // worker is using.
-            if (this.bgWorkerRSS.IsBusy)
+            if (this.bgWorkerDatafeed.IsBusy)
             {
                 return;
             }
@@ -440,34 +440,34 @@ namespace BelmeVex
             this.Cursor = Cursors.Default;
         }
 
-        private void ReadSchedules()
+        private void ReadPromos()
         {
             this.timerDatafeed.Stop();
             string readingMsg = "Reading SYVIVO Promos ...";
             this.textBoxStatus.Text = DateTime.Now.ToLongTimeString() + string.Format("  {0}", readingMsg);
             ErrorLog.Log(string.Format("{0}: {1}", this.MyInstance.InstanceName, readingMsg));
 
-            if (!this.bgWorkerRSS.IsBusy)
+            if (!this.bgWorkerDatafeed.IsBusy)
             {
                 // The success text is set before the worker runs, and only then, so a running
                 // worker's message is left alone. ProcessSYVIVOPromos overwrites it only on an
-                // error or when verbose logging is on. bgWorkerRSS_RunWorkerCompleted checks for
+                // error or when verbose logging is on. bgWorkerDatafeed_RunWorkerCompleted checks for
                 // this exact string, so change both together.
                 this.m_errMsg = "SYVIVO Promos Read Successfully.";
-                this.bgWorkerRSS.RunWorkerAsync();
+                this.bgWorkerDatafeed.RunWorkerAsync();
             }
             else
             {
                 // While a read is still running, a second request starts no new work. It only
                 // refreshes the status text, sends a heartbeat and restarts the countdown.
-                this.bgWorkerRSS_RunWorkerCompleted(null, null);
+                this.bgWorkerDatafeed_RunWorkerCompleted(null, null);
             }
 
             this.lastCheckTime = DateTime.Now;
             this.clockSeconds = this.GetTimeToNextUpdateInSeconds();
         }
 
-        private void timerRSS_Tick(object sender, EventArgs e)
+        private void timerDatafeed_Tick(object sender, EventArgs e)
         {
             // The count is not decremented below zero, so a read starts at the tick that reaches
             // zero, or at the next tick when a long read left the count at zero or below.
@@ -478,13 +478,13 @@ namespace BelmeVex
 
             if (this.clockSeconds <= 0)
             {
-                // ReadSchedules stops the timer first, so a count held at zero does not start a
+                // ReadPromos stops the timer first, so a count held at zero does not start a
                 // read on every tick.
-                this.ReadSchedules();
+                this.ReadPromos();
             }
         }
 
-        private void bgWorkerRSS_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void bgWorkerDatafeed_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.textBoxStatus.Text = DateTime.Now.ToLongTimeString() + string.Format("  {0}", this.m_errMsg);
             if (this.m_errMsg == "SYVIVO Promos Read Successfully.")
@@ -552,15 +552,15 @@ namespace BelmeVex
                                 ErrorLog.Log(ErrorLogType.Log, string.Format("{0}: Going to read an SYVIVO file located at: {1}", this.MyInstance.InstanceName, xmlFilePath));
                             }
 
-                            XDocument musicFiles = System.Xml.Linq.XDocument.Load(xmlFilePath);
-                            if (musicFiles == null)
+                            XDocument promoFile = System.Xml.Linq.XDocument.Load(xmlFilePath);
+                            if (promoFile == null)
                             {
                                 this.m_errMsg = string.Format("{0}: Error: {1}", this.MyInstance.InstanceName, string.Format("Unable to load SYVIVO file '{0}'" + xmlFilePath, new object[0]));
                                 ErrorLog.Log(ErrorLogType.Error, this.m_errMsg);
                                 return;
                             }
 
-                            IEnumerable<XElement> dlprog = musicFiles.Elements("dlprog");
+                            IEnumerable<XElement> dlprog = promoFile.Elements("dlprog");
                             if (dlprog == null)
                             {
                                 this.m_errMsg = string.Format("{0}: Error: {1}", this.MyInstance.InstanceName, string.Format("No <dlprog> elements found in to the SYVIVO file '{0}'" + xmlFilePath, new object[0]));
@@ -631,7 +631,7 @@ namespace BelmeVex
                                     // so only promos in today's file keep one after the run. This
                                     // runs in its own transaction. If it fails, it rolls back, the
                                     // old links stay, and processing goes on.
-                                    dbCommand.CommandText = string.Format("UPDATE promo SET SpotTopicID=NULL");
+                                    dbCommand.CommandText = "UPDATE promo SET SpotTopicID=NULL";
                                     dbCommand.Parameters.Clear();
                                     dbCommand.ExecuteNonQuery();
                                     tr.Commit();
@@ -694,7 +694,7 @@ namespace BelmeVex
                                         {
                                             if (Globals.VerboseLogging)
                                             {
-                                                ErrorLog.Log(ErrorLogType.Log, string.Format("{0}: SYVIVO found a promo ID. Value = {1}", this.MyInstance.InstanceName, (int)thePromoID));
+                                                ErrorLog.Log(ErrorLogType.Log, string.Format("{0}: SYVIVO found a promo ID. Value = {1}", this.MyInstance.InstanceName, thePromoID));
                                             }
 
                                             dbCommand.CommandText = "SELECT ID FROM promo_topic WHERE SpotID=@spotID";
@@ -882,16 +882,16 @@ namespace BelmeVex
             }
         }
 
-        internal string GetSYVIVOFile(string parseFileLocationIn)
+        internal string GetSYVIVOFile(string folder)
         {
             DateTime rightNow = DateTime.Now;
             // The file name is the two-digit year, then the zero-padded month and day, as
             // yyMMdd.xml. A month of 3 becomes 03. It is always today's date in local time.
             string theFileWeNeed = string.Format("{0}{1:00}{2:00}.xml", rightNow.Year.ToString().Substring(2, 2), rightNow.Month, rightNow.Day);
-            return Path.Combine(parseFileLocationIn, theFileWeNeed);
+            return Path.Combine(folder, theFileWeNeed);
         }
 
-        private void bgWorkerRSS_DoWork(object sender, DoWorkEventArgs e)
+        private void bgWorkerDatafeed_DoWork(object sender, DoWorkEventArgs e)
         {
             if (this.DBConnect())
             {
@@ -908,7 +908,7 @@ namespace BelmeVex
 
         private void buttonReadNow_Click(object sender, EventArgs e)
         {
-            this.ReadSchedules();
+            this.ReadPromos();
         }
 
         private void bgWorkerLoading_DoWork(object sender, DoWorkEventArgs e)
@@ -955,7 +955,7 @@ namespace BelmeVex
         {
             int returnValue = 0;
 
-            DateTime? value = this.timeCheckTvListings.Value;
+            DateTime? value = this.timeUpdateInterval.Value;
             if (value != null)
             {
                 DateTime nextTime = new DateTime(
@@ -965,16 +965,15 @@ namespace BelmeVex
                     value.Value.Hour,
                     value.Value.Minute,
                     value.Value.Second);
-                TimeSpan ts = new TimeSpan();
                 // The picker's time of day is used as an interval, not as a clock time. Today's
                 // date at that time is shifted forward by the time of day of lastCheckTime.
                 // Example: picker 00:30:00, last check 14:00:00, now 14:00:00 gives 14:30:00, or
                 // 1800 seconds; adding one below gives 1801.
                 nextTime = nextTime.Add(new TimeSpan(this.lastCheckTime.Hour, this.lastCheckTime.Minute, this.lastCheckTime.Second));
-                ts = nextTime - DateTime.Now;
+                TimeSpan ts = nextTime - DateTime.Now;
                 // The extra second keeps the countdown from reaching 0 a tick early because of the
                 // truncated fraction. A result that is already past gives zero or a negative
-                // count, and timerRSS_Tick then reads on its next tick.
+                // count, and timerDatafeed_Tick then reads on its next tick.
                 returnValue = (int)ts.TotalSeconds + 1;
             }
 

@@ -284,7 +284,7 @@ namespace Tests
             browse.BrowseEditorElement.Value = this.dir;
             Assert.Equal(this.dir, instance.SYVIVOFolder);
 
-            RadDateTimePicker picker = Get<RadDateTimePicker>(form, "timeCheckTvListings");
+            RadDateTimePicker picker = Get<RadDateTimePicker>(form, "timeUpdateInterval");
             picker.Value = DateTime.Today.AddMinutes(2);
             Assert.Equal(TimeSpan.FromMinutes(5), instance.UpdateInterval);
             Assert.Equal(DateTime.Today.AddMinutes(5), picker.Value);
@@ -348,7 +348,7 @@ namespace Tests
             // Paused while a read runs: the read's end leaves the reader paused.
             Click(form, "buttonReadNow");
             play.PerformClick();
-            Pump(() => !Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerRSS").IsBusy);
+            Pump(() => !Get<System.ComponentModel.BackgroundWorker>(form, "bgWorkerDatafeed").IsBusy);
             Assert.False(Get<System.Windows.Forms.Timer>(form, "timerDatafeed").Enabled);
             Assert.False(Get<RadButton>(form, "buttonReadNow").Enabled);
         }
